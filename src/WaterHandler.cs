@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class WaterHandler : MonoBehaviour
+{
+private void OnTriggerEnter(Collider Player)
+    {
+        if(Player.tag == "Player")
+        {
+            print("PlayerEnter");
+            // Clears the target and disables the follower so the camera stops tracking the player
+            // in water.
+            FindObjectOfType<camSwitcher>().cameraTarget = null;
+            FindObjectOfType<camSwitcher>().enabled = false;
+        }
+    }
+}

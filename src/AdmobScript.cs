@@ -111,7 +111,7 @@ public class AdmobScript : MonoBehaviour {
 	public static void InitBannerTopRight()
 	{
 		string adUnitId = AddIds.AdmobBannerId;
-		bannerView = new BannerView (adUnitId, AdSize.Banner, AdPosition.Top);
+		bannerView = new BannerView (adUnitId, AdSize.Banner, AdPosition.TopRight);
 		AdRequest request = new AdRequest.Builder ().Build ();
 		bannerView.LoadAd(request);
 		bannerView.Show ();

@@ -35,6 +35,11 @@ public class CarConditioner : MonoBehaviour
         }
     }
 
+    void IsStopped_True()
+    {
+        isStopped = true;
+    }
+
     void GameOverFun()
     {
         GameManager.instance.GameOver();

@@ -40,6 +40,7 @@ public class DragDropManager : MonoBehaviour
 
         if (TaskComplete == TotalTask)
         {
+            Complete();
         }
     }
     public void Complete()

@@ -162,10 +162,10 @@ public class GameManager : MonoBehaviour
         {
             Timer -= Time.deltaTime;
         }
-        // Integer minutes and rounded seconds, e.g. Timer 75.6 gives "1" and "16", shown as
-        // "1:16". Seconds are not zero-padded and can round up to "60".
+        // Whole minutes and seconds, e.g. Timer 75.6 gives "1" and "15", shown as "1:15".
+        // Seconds are not zero-padded.
         string minutes = ((int)Timer / 60).ToString();
-        string seconds = (Timer % 60).ToString("f0");
+        string seconds = ((int)Timer % 60).ToString();
         // Timer is clamped to 0 so the display and any later ExtraTimeYes start from zero. Audio
         // is muted after GameOver and stays muted until Resume, ExtraTimeYes, Menu or a load
         // restores it.
@@ -594,7 +594,7 @@ public class GameManager : MonoBehaviour
             {
                 // The laptop completes the level here right away. The book and lamp only enable
                 // the next targets under level child 2 once their delayed placement runs.
-                PlayerAnim.SetBool("Is_Carrying", true);
+                PlayerAnim.SetBool("Is_Carrying", false);
                 Player.GetComponent<Conditioner>().laptop.gameObject.SetActive(false);                
                 col.GetComponent<MeshRenderer>().enabled = true;
                 col.GetComponent<AudioSource>().enabled = true;

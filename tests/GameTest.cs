@@ -29,20 +29,11 @@ public abstract class GameTest
     protected string Log => output.ToString();
     protected static string Scene => SceneManager.GetActiveScene().name;
 
-    protected int Count(string text)
-    {
-        return Log.Split(text).Length - 1;
-    }
+    protected int Count(string text) => Log.Split(text).Length - 1;
 
-    protected static T Find<T>() where T : UnityEngine.Object
-    {
-        return UnityEngine.Object.FindObjectOfType<T>();
-    }
+    protected static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
-    protected static bool On(Transform t)
-    {
-        return t.gameObject.activeSelf;
-    }
+    protected static bool On(Transform t) => t.gameObject.activeSelf;
 
     protected static void Load(string scene)
     {
@@ -75,8 +66,7 @@ public abstract class GameTest
     }
 
     /// <summary>
-    /// A scene object with two children, as the game's zones have, sent to what enters it (the
-    /// player unless another is named).
+    /// A zone with two children, entered by the player or by another.
     /// </summary>
     protected static Collider Touch(string name, string tag = "Trigger", GameObject by = null)
     {
@@ -84,7 +74,7 @@ public abstract class GameTest
         g.tag = tag;
         g.AddComponent<MapMarker>();
         g.AddComponent<MeshRenderer>().enabled = false;
-        g.AddComponent<AudioSource>().enabled = false;
+        g.AddComponent<AudioSource>();
         Scenes.Make("Marker", g.transform);
         Scenes.Make("Done", g.transform, false);
         Collider c = g.AddComponent<BoxCollider>();

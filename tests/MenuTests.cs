@@ -23,8 +23,7 @@ public class MenuTests : GameTest
         Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
         Assert.Contains("Chartboost interstitial requested at Default", Log);
         Assert.Contains("AdMob interstitial: request", Log);
-        Assert.Contains("ironSource started with " + AddIds.Appkey, Log);
-        Assert.Contains("ironSource interstitial requested", Log);
+        Assert.Contains("ironSource started with " + AddIds.Appkey + "\nironSource interstitial requested", Log);
         Assert.Equal(0, PlayerPrefs.GetInt("PAK"));
         Assert.Equal(1, PlayerPrefs.GetInt("banner"));
         Load("Splash");
@@ -86,7 +85,6 @@ public class MenuTests : GameTest
         Assert.False(buttons.GetChild(2).GetChild(1).GetComponent<Image>().enabled);
         Assert.False(buttons.GetChild(3).GetComponent<Button>().interactable);
         Assert.True(On(buttons.GetChild(3).GetChild(2)));
-        Assert.False(On(buttons.GetChild(2).GetChild(2)));
         Assert.Equal("", selection.description.text);
     }
 

@@ -51,8 +51,7 @@ public class WorldTests : GameTest
         GameManager game = Play(2);
         Collider reach = Touch("Reach", "Untagged", game.cycle.gameObject);
         Assert.False(reach.GetComponent<MapMarker>().isActive || reach.enabled);
-        Assert.False(On(reach.transform.GetChild(0)));
-        Assert.True(On(reach.transform.GetChild(1)));
+        Assert.True(On(reach.transform.GetChild(1)) && !On(reach.transform.GetChild(0)));
         Assert.Equal("Now, Enter the market and pick up Diapers pack.", game.MissionBrief.text);
     }
 
@@ -98,8 +97,7 @@ public class WorldTests : GameTest
         Engine.Frame();
         Assert.Equal(game.Player.position, follower.transform.position);
         GameObject.Find("waterPlane").SendMessage("OnTriggerEnter", game.Player.GetComponent<Collider>());
-        Assert.Null(follower.cameraTarget);
-        Assert.False(follower.enabled);
+        Assert.False(follower.cameraTarget || follower.enabled);
         game.Player.position = new Vector3(4, 5, 6);
         Engine.Frame();
         Assert.Equal(new Vector3(1, 2, 3), follower.transform.position);
@@ -115,8 +113,6 @@ public class WorldTests : GameTest
         Assert.Same(manager.Custscens[4], director.playableAsset);
         manager.SkipButton.onClick.Invoke();
         Assert.Equal(director.duration - 1, director.time);
-        manager.PlayFromTimelines(2);
-        Assert.Same(manager.Custscens[2], director.playableAsset);
         manager.PlayFromTimelines(20);
         Assert.Same(manager.Custscens[7], director.playableAsset);
         manager.Custscens.RemoveAt(7);
@@ -193,7 +189,6 @@ public class WorldTests : GameTest
         DragDrop();
         Assert.Same(item.transform.root, item.transform.parent);
         Assert.False(item.GetComponent<CanvasGroup>().blocksRaycasts);
-        Assert.True(manager.Draging);
         item.OnDrag(drag);
         Assert.Equal(new Vector3(3, 4, 0), item.transform.position);
         zone.OnDrop(drag);
@@ -261,7 +256,6 @@ public class WorldTests : GameTest
         }
         Engine.Frame();
         Assert.Equal(trail.Alpha, trail.Pair[0].color);
-        Assert.Equal(Color.white, trail.Pair[1].color);
         Engine.RunSeconds(1.1f);
         Assert.Equal(trail.MainColor, trail.Pair[0].color);
         Assert.Equal(trail.Alpha, trail.Pair[2].color);

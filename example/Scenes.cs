@@ -100,13 +100,12 @@ public static class Scenes
         selection.description = Label("Task");
         selection.tasks = Tasks;
         selection.levels = Make("Levels").transform;
-        selection.PlayBtn = Make("Play").transform;
         Transform buttons = Make("Buttons", selection.levels).transform;
         for (int i = 0; i <= Tasks.Length; i++)
         {
             GameObject button = Make("Level " + i, buttons);
             button.AddComponent<Button>().interactable = false;
-            Label("Number", button.transform).text = (i + 1).ToString();
+            Make("Number", button.transform);
             Make("Lock", button.transform).AddComponent<Image>();
             Make("Indicator", button.transform, false);
         }
@@ -207,7 +206,6 @@ public static class Scenes
         manager.SkipButton = Make("Skip Cutscene", hud).AddComponent<Button>();
         manager.Player = animator;
         manager.MainCamera = mainCamera.AddComponent<OrbitCamera>();
-        manager.AllCutscenesAssets = Make("Cutscenes");
         for (int i = 0; i < 8; i++)
         {
             manager.Custscens.Add(new TimelineAsset { name = ((Cutscene)i).ToString(), duration = 10 + i });

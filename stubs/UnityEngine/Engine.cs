@@ -46,7 +46,7 @@ namespace UnityEngine
         /// Builds objects as a scene file would: every script is woken only once all are made and
         /// their fields are set.
         /// </summary>
-        public static void Build(Action build)
+        static void Build(Action build)
         {
             int first = objects.Count;
             building = true;

@@ -42,7 +42,6 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
     }
 
     public struct Color
@@ -61,16 +60,13 @@ namespace UnityEngine
         public static Color red => new Color(1, 0, 0);
     }
 
+    /// <summary>
+    /// Nothing is drawn, so the place is not kept.
+    /// </summary>
     public struct Rect
     {
-        public float x, y, width, height;
-
         public Rect(float x, float y, float width, float height)
         {
-            this.x = x;
-            this.y = y;
-            this.width = width;
-            this.height = height;
         }
     }
 

@@ -88,9 +88,7 @@ public static class Scenes
     }
 
     /// <summary>
-    /// A button for each level and two more, since the unlocking loops reach the button after the
-    /// highest unlocked level, which a win on the last level makes 10. Each has a label, the lock
-    /// image and the indicator.
+    /// A button for each level: a label, the lock image and the indicator.
     /// </summary>
     static void LevelSelection()
     {
@@ -102,7 +100,7 @@ public static class Scenes
         selection.tasks = Tasks;
         selection.levels = Make("Levels").transform;
         Transform buttons = Make("Buttons", selection.levels).transform;
-        for (int i = 0; i < Tasks.Length + 2; i++)
+        for (int i = 0; i < Tasks.Length; i++)
         {
             GameObject button = Make("Level " + i, buttons);
             button.AddComponent<Button>().interactable = false;

@@ -10,6 +10,7 @@ public class AddIds : MonoBehaviour {
 
     public static string AdmobBannerId = "YOUR_ADMOB_BANNER_ID";
     public static string AdmobInterstitialId = "YOUR_ADMOB_INTERSTITIAL_ID";
+    public static string AdmobRewardedId = "YOUR_ADMOB_REWARDED_ID";
 
     //Facebook
 

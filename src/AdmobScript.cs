@@ -156,7 +156,7 @@ public class AdmobScript : MonoBehaviour {
 	public static void BannerTL()
 	{
 												// Every Banner method follows the same steps. If a
-												// banner is up, hide it first. Hidee clears "PAK",
+												// banner is up, remove it first. Hidee clears "PAK",
 												// and it is set back to 1 once the new banner is
 												// shown.
 												if(PlayerPrefs.GetInt("PAK") == 1){
@@ -220,11 +220,11 @@ public class AdmobScript : MonoBehaviour {
                 PlayerPrefs.SetInt("PAK", 1);
     }
 	/// <summary>
-	/// Hides only when "PAK" says a banner is up, then clears the flag.
+	/// Removes the banner only when "PAK" says one is up, then clears the flag.
 	/// </summary>
 	public static void Hidee(){
 		if(PlayerPrefs.GetInt("PAK") == 1){
-		bannerView.Hide();
+		bannerView.Destroy();
 		PlayerPrefs.SetInt("PAK", 0);
 			}
 	}
@@ -249,7 +249,7 @@ public class AdmobScript : MonoBehaviour {
 	// Sets up Reward Videos
 	public void RequestRewardBasedVideo()
 	{
-		string adUnitId = AddIds.AdmobInterstitialId;
+		string adUnitId = AddIds.AdmobRewardedId;
 		// reward is assigned in Start, so this must not run before Start.
 		reward.LoadAd (createAdRequest (), adUnitId);
 	}

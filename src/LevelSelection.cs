@@ -26,14 +26,15 @@ public class LevelSelection : MonoBehaviour {
         if (unlockLevelNum==0)
         description.text = tasks[unlockLevelNum].ToString() ;
         //unlocking the levels
-        for (int i = 0; i <= unlockLevelNum; i++) {
+        for (int i = 0; i <= unlockLevelNum && i < levels.GetChild(0).childCount; i++) {
 
-			// The loop runs through unlockLevelNum inclusive and touches button i+1, so the panel
-			// needs at least unlockLevelNum+2 buttons. With 2 unlocked, buttons 0 to 2 are enabled
-			// and the indicator sits on button 3.
+			// The loop runs through unlockLevelNum inclusive, or to the last button, and touches
+			// button i+1 when there is one. With 2 unlocked, buttons 0 to 2 are enabled and the
+			// indicator sits on button 3.
 			levels.GetChild(0).GetChild (i).GetComponent<Button> ().interactable = true;
 			levels.GetChild(0).GetChild (i).
 							GetChild (1).GetComponent<Image> ().enabled = false;
+			if (i + 1 < levels.GetChild(0).childCount)
 			levels.GetChild(0).GetChild (i + 1).
 							 GetChild (2).gameObject.SetActive ( true);
 				levels.GetChild(0).GetChild (i).GetChild(2).gameObject.SetActive (false);
@@ -51,6 +52,7 @@ public class LevelSelection : MonoBehaviour {
 			levels.GetChild(0).GetChild (j).GetComponent<Button> ().interactable = true;
 			levels.GetChild(0).GetChild (j).
 							GetChild (1).gameObject.SetActive (false);
+			if (j + 1 < levels.GetChild(0).childCount)
 			levels.GetChild(0).GetChild (j + 1).
 							 GetChild (2).gameObject.SetActive ( true);
 				levels.GetChild(0).GetChild (j).GetChild(2).gameObject.SetActive (false);

@@ -61,10 +61,10 @@ public class AdTests : GameTest
         Assert.Contains("AdMob banner Banner at TopRight shown", Log);
         Assert.Equal(1, PlayerPrefs.GetInt("PAK"));
         AddsCalling.Pannels_Banner();
-        Assert.Contains("AdMob banner Banner at TopRight hidden", Log);
+        Assert.Contains("AdMob banner Banner at TopRight destroyed", Log);
         Assert.Contains("AdMob banner MediumRectangle at BottomLeft shown", Log);
         AdmobScript.Hidee();
-        Assert.Contains("MediumRectangle at BottomLeft hidden", Log);
+        Assert.Contains("MediumRectangle at BottomLeft destroyed", Log);
         Assert.Equal(0, PlayerPrefs.GetInt("PAK"));
         PlayerPrefs.SetInt("adspur", 1);
         AddsCalling.Top_Banner();
@@ -84,7 +84,7 @@ public class AdTests : GameTest
         AddsCalling.Show_Rewarded_Ads();
         Assert.Contains("Chartboost interstitial shown", Log);
         AdmobScript.instance.RequestRewardBasedVideo();
-        Assert.Contains("AdMob reward video: test request for SIMULATOR, YOUR_TEST_DEVICE_ID", Log);
+        Assert.Contains("AdMob reward video YOUR_ADMOB_REWARDED_ID: test request for SIMULATOR, YOUR_TEST_DEVICE_ID", Log);
         AdmobScript.ShowRewardBasedVideo();
         Assert.Contains("Reward based video ad is not ready yet.", Log);
         RewardBasedVideoAd.Instance.loaded = true;

@@ -78,6 +78,8 @@ public class GameplayTests : GameTest
         last.LevelCompletefunction();
         Assert.Equal(10, PlayerPrefs.GetInt("UnlockedLevel"));
         Assert.False(On(last.nextbtn));
+        Load("LevelSelection");
+        Assert.Contains("Analytics screen: Level Selection", Log);
         last.Next();
         Assert.Equal(9, PlayerPrefs.GetInt("CurentLevel"));
     }

@@ -112,10 +112,10 @@ public class MenuTests : GameTest
         IronSource.Agent.rewardedVideoAvailable = true;
         Open("LevelSelection");
         LevelSelection selection = Find<LevelSelection>();
-        selection.UnlockLvlOnWatch(4);
-        Assert.Equal(4, PlayerPrefs.GetInt("UnlockedLevel"));
-        Assert.True(selection.levels.GetChild(0).GetChild(4).GetComponent<Button>().interactable);
-        Assert.False(On(selection.levels.GetChild(0).GetChild(4).GetChild(1)));
+        selection.UnlockLvlOnWatch(9);
+        Assert.Equal(9, PlayerPrefs.GetInt("UnlockedLevel"));
+        Assert.True(selection.levels.GetChild(0).GetChild(9).GetComponent<Button>().interactable);
+        Assert.False(On(selection.levels.GetChild(0).GetChild(9).GetChild(1)));
         Assert.Contains("ironSource rewarded video shown", Log);
     }
 

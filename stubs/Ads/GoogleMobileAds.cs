@@ -101,9 +101,9 @@ namespace GoogleMobileAds.Api
             Debug.Log(where + " shown");
         }
 
-        public void Hide()
+        public void Destroy()
         {
-            Debug.Log(where + " hidden");
+            Debug.Log(where + " destroyed");
         }
     }
 
@@ -142,7 +142,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            Debug.Log("AdMob reward video: " + request);
+            Debug.Log("AdMob reward video " + adUnitId + ": " + request);
         }
 
         public bool IsLoaded()

@@ -62,7 +62,7 @@ public class Conditioner : MonoBehaviour
                 GameManager.instance.Fade.gameObject.SetActive(true);
                 GameManager.instance.MissionBrief.transform.parent.gameObject.SetActive(false);
                 GameManager.instance.MiniMap.gameObject.SetActive(false);
-                Invoke("Dog_Tosy_On", 1.5f);
+                Invoke("Dog_Toys_On", 1.5f);
             }
         }
         else if(col.gameObject.name == "LastPoint")
@@ -72,7 +72,7 @@ public class Conditioner : MonoBehaviour
         colObj = col;
     }
 
-    void Dog_Tosy_On()
+    void Dog_Toys_On()
     {
         if (GameManager.instance.currentLevel == 5)
         {

@@ -77,7 +77,7 @@ public class GameManager : MonoBehaviour
     /// Acts as a one-shot latch: while true, the next time the timer reaches zero triggers GameOver
     /// once. ExtraTimeYes sets it back to true so a second timeout can fire again.
     /// </summary>
-    private bool Gameover = true;
+    private bool CanTimeOut = true;
     private bool TimeCounter = true;
     public bool biCycle_CanSit = true;
     public float Timer;
@@ -169,13 +169,13 @@ public class GameManager : MonoBehaviour
         // Timer is clamped to 0 so the display and any later ExtraTimeYes start from zero. Audio
         // is muted after GameOver and stays muted until Resume, ExtraTimeYes, Menu or a load
         // restores it.
-        if (Timer <= 0 && Gameover)
+        if (Timer <= 0 && CanTimeOut)
         {
             timertxt.text = "0:0";
             Timer = 0;
             GameOver();           
             AudioListener.volume = 0;
-            Gameover = false;
+            CanTimeOut = false;
         }
         else
         {
@@ -359,12 +359,12 @@ public class GameManager : MonoBehaviour
     public void ExtraTimeYes()
     {        
         ExtraTimePanel.gameObject.SetActive(false);
-        // Adds 30 seconds. Re-arming Gameover lets the zero-timer check fail the level again
+        // Adds 30 seconds. Re-arming CanTimeOut lets the zero-timer check fail the level again
         // later.
         Timer += 30f;
         Time.timeScale = 1;
         AudioListener.volume = 1;
-        Gameover = true;
+        CanTimeOut = true;
     }
     public void ExtraTimeNo()
     {
@@ -422,15 +422,15 @@ public class GameManager : MonoBehaviour
     /// Despite the name, the flag works both ways: true shows the run button and control images,
     /// false hides them.
     /// </summary>
-    public void Player_Cnt_ActiveFalse(bool a)
+    public void Player_Cnt_ActiveFalse(bool show)
     {
-        runBtn.gameObject.SetActive(a);
-        GamePlayControls.GetChild(0).GetComponent<Image>().enabled = a;
-        GamePlayControls.GetComponent<Image>().enabled = a;
+        runBtn.gameObject.SetActive(show);
+        GamePlayControls.GetChild(0).GetComponent<Image>().enabled = show;
+        GamePlayControls.GetComponent<Image>().enabled = show;
     }
-    public void SetBicycleBoolian_CanSit(bool a)
+    public void SetBicycleBoolian_CanSit(bool canSit)
     {
-        biCycle_CanSit = a;
+        biCycle_CanSit = canSit;
     }
     /// <summary>
     /// Dispatches on the name of the object the player's Conditioner is touching, so scene objects
@@ -647,12 +647,12 @@ public class GameManager : MonoBehaviour
         }
     }
     /// <summary>
-    /// The index a must be valid for PetPrices, ToyPrices and the toy children. Only levels 5 (pet)
+    /// The index must be valid for PetPrices, ToyPrices and the toy children. Only levels 5 (pet)
     /// and 7 (toys) use this shop.
     /// </summary>
-    public void Dog_Toys_Select(int a)
+    public void Dog_Toys_Select(int index)
     {
-        Dog_toys = a;
+        Dog_toys = index;
         if(currentLevel == 5)
         {        
             PetPanel.transform.GetChild(2).GetChild(0).GetComponent<Text>().text = PetPrices[Dog_toys].ToString();
@@ -665,7 +665,7 @@ public class GameManager : MonoBehaviour
                 levels.GetChild(currentLevel).GetChild(2).GetChild(1).GetChild(i).gameObject.SetActive(false);
                 ToysPanel.transform.GetChild(2).GetChild(0).GetComponent<Text>().text = ToyPrices[Dog_toys].ToString();
             }
-            levels.GetChild(currentLevel).GetChild(2).GetChild(1).GetChild(a).gameObject.SetActive(true);
+            levels.GetChild(currentLevel).GetChild(2).GetChild(1).GetChild(index).gameObject.SetActive(true);
         }
     }
     /// <summary>

@@ -42,10 +42,10 @@ public class LevelSelection : MonoBehaviour {
 		GoogleAnalyticsV4.instance.LogScreen("Level Selection");
 	}
 
-	public void UnlockLvlOnWatch(int i)
+	public void UnlockLvlOnWatch(int level)
 	{
-		// Stores i as the highest unlocked index, so the stored value can go down as well as up.
-		PlayerPrefs.SetInt("UnlockedLevel",i);
+		// Stores level as the highest unlocked index, so the stored value can go down as well as up.
+		PlayerPrefs.SetInt("UnlockedLevel",level);
 		for (int j = 0; j <= PlayerPrefs.GetInt("UnlockedLevel"); j++) 
 		{
 

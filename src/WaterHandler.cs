@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class WaterHandler : MonoBehaviour
 {
-private void OnTriggerEnter(Collider Player)
+private void OnTriggerEnter(Collider col)
     {
-        if(Player.tag == "Player")
+        if(col.tag == "Player")
         {
             print("PlayerEnter");
             // Clears the target and disables the follower so the camera stops tracking the player

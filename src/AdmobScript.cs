@@ -89,7 +89,7 @@ public class AdmobScript : MonoBehaviour {
                     // Find returns only active objects, so "Big" must be active with the fallback
                     // panel as child 1.
                     GameObject.Find("Big").transform.GetChild(1).gameObject.SetActive(true);
-                    GameObject.Find("Big").transform.GetChild(1).transform.GetChild(0).gameObject.transform.GetChild(0).gameObject.SetActive(true);
+                    GameObject.Find("Big").transform.GetChild(1).GetChild(0).GetChild(0).gameObject.SetActive(true);
                 }
         }
         InterstitialAdTest.instance.LoadInterstitial();

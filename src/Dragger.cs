@@ -24,9 +24,9 @@ public class Dragger : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
     {
         // Records the sibling index so the end of the drag can put this item back in its layout
         // slot.
-        for (int i = 0; i < transform.parent.transform.childCount; i++)
+        for (int i = 0; i < transform.parent.childCount; i++)
         {
-            if(transform.parent.transform.GetChild(i) == transform)
+            if(transform.parent.GetChild(i) == transform)
             {
                 ChildCount = i;
                 
@@ -44,9 +44,9 @@ public class Dragger : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragH
         DropeZone.SetTarget(this.gameObject);
        
 
-        for (int i = 0; i < transform.parent.transform.childCount; i++)
+        for (int i = 0; i < transform.parent.childCount; i++)
         {
-            if (transform.parent.transform.GetChild(i) == transform)
+            if (transform.parent.GetChild(i) == transform)
             {
                 ChildCount = i;
                 

@@ -127,7 +127,7 @@ public class GameManager : MonoBehaviour
             levels.GetChild(currentLevel).gameObject.SetActive(true);
             Timer = times[currentLevel];
             timertxt.text = times[currentLevel].ToString();
-            MissionBrief.text = Tasks[currentLevel].ToString();
+            MissionBrief.text = Tasks[currentLevel];
             // Level 0 keeps the scene's own player start and opens with the phone cutscene instead
             // of teleporting.
             if (currentLevel > 0)
@@ -183,8 +183,7 @@ public class GameManager : MonoBehaviour
             // again.
             if(Timer < 10)
             {
-                Text time = timertxt.GetComponent<Text>();
-                time.color = Color.red;
+                timertxt.color = Color.red;
             }
             timertxt.text = minutes + ":" + seconds;
         }
@@ -407,14 +406,14 @@ public class GameManager : MonoBehaviour
             TimeLtlineController.GetComponent<TimelineController>().Play();
             GamePlayControls.GetChild(0).GetComponent<Image>().enabled = false;
             
-            MiniMap.GetComponent<MapCanvasController>().playerTransform = CyclePlayer.transform;
+            MiniMap.GetComponent<MapCanvasController>().playerTransform = CyclePlayer;
             cycle.GetComponent<MapMarker>().isActive = false;
         }
         else
         {
             TimeLtlineController.GetComponent<TimelineController>().Cutscene = Cutscene.BicycleOff;
             TimeLtlineController.GetComponent<TimelineController>().Play();
-            MiniMap.GetComponent<MapCanvasController>().playerTransform = Player.transform;
+            MiniMap.GetComponent<MapCanvasController>().playerTransform = Player;
         }
 
     }
@@ -454,7 +453,7 @@ public class GameManager : MonoBehaviour
             levels.GetChild(currentLevel).GetChild(2).GetChild(0).gameObject.SetActive(true);
             Player.GetComponent<Conditioner>().Baby.gameObject.SetActive(true);
             MissionBrief.text = "Now, take the baby to the cradle.";            
-            col.gameObject.SetActive(false);
+            col.SetActive(false);
         }
         else if (col.name == "Diaper")
         {            
@@ -467,7 +466,7 @@ public class GameManager : MonoBehaviour
             levels.GetChild(currentLevel).GetChild(2).GetChild(0).gameObject.SetActive(true);
             Player.GetComponent<Conditioner>().Diaper.gameObject.SetActive(true);
             MissionBrief.text = "Now, take it to the cash counter.";
-            col.gameObject.SetActive(false);
+            col.SetActive(false);
         }
         else if (col.name == "FoodTray")
         {
@@ -480,7 +479,7 @@ public class GameManager : MonoBehaviour
             levels.GetChild(currentLevel).GetChild(2).GetChild(0).gameObject.SetActive(true);
             Player.GetComponent<Conditioner>().FoodTray.gameObject.SetActive(true);
             MissionBrief.text = "Now, take it and feed Baby.";
-            col.gameObject.SetActive(false);   
+            col.SetActive(false);   
         }
         else if(col.name == "Coocking")
         {
@@ -538,7 +537,7 @@ public class GameManager : MonoBehaviour
                 Player.GetComponent<Conditioner>().laptop.gameObject.SetActive(true);
                 levels.GetChild(currentLevel).GetChild(3).GetChild(2).GetComponent<BoxCollider>().enabled = true;
                 levels.GetChild(currentLevel).GetChild(3).GetChild(2).GetChild(0).gameObject.SetActive(true);
-                col.gameObject.SetActive(false);
+                col.SetActive(false);
             }
         }
         
@@ -623,7 +622,7 @@ public class GameManager : MonoBehaviour
             levels.GetChild(currentLevel).GetChild(3).GetChild(1).GetComponent<BoxCollider>().enabled = true;
             levels.GetChild(currentLevel).GetChild(3).GetChild(1).GetChild(0).gameObject.SetActive(true);           
         }
-        col.gameObject.SetActive(false);        
+        col.SetActive(false);        
     }
     void Place_Things()
     {
@@ -655,7 +654,7 @@ public class GameManager : MonoBehaviour
         Dog_toys = index;
         if(currentLevel == 5)
         {        
-            PetPanel.transform.GetChild(2).GetChild(0).GetComponent<Text>().text = PetPrices[Dog_toys].ToString();
+            PetPanel.GetChild(2).GetChild(0).GetComponent<Text>().text = PetPrices[Dog_toys].ToString();
         }
         else if(currentLevel == 7)
         {
@@ -663,7 +662,7 @@ public class GameManager : MonoBehaviour
             for(int i = 0; i < levels.GetChild(currentLevel).GetChild(2).GetChild(1).childCount; i++)
             {
                 levels.GetChild(currentLevel).GetChild(2).GetChild(1).GetChild(i).gameObject.SetActive(false);
-                ToysPanel.transform.GetChild(2).GetChild(0).GetComponent<Text>().text = ToyPrices[Dog_toys].ToString();
+                ToysPanel.GetChild(2).GetChild(0).GetComponent<Text>().text = ToyPrices[Dog_toys].ToString();
             }
             levels.GetChild(currentLevel).GetChild(2).GetChild(1).GetChild(index).gameObject.SetActive(true);
         }

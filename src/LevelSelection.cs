@@ -24,7 +24,7 @@ public class LevelSelection : MonoBehaviour {
        
         // The task text is filled in on entry only while nothing past level 0 is unlocked.
         if (unlockLevelNum==0)
-        description.text = tasks[unlockLevelNum].ToString() ;
+        description.text = tasks[unlockLevelNum];
         //unlocking the levels
         for (int i = 0; i <= unlockLevelNum && i < levels.GetChild(0).childCount; i++) {
 
@@ -71,7 +71,7 @@ public class LevelSelection : MonoBehaviour {
       // This key is read back only by this exact spelling.
       PlayerPrefs.SetInt("CurentLevel", lvl);
      
-      description.text = tasks[lvl].ToString();
+      description.text = tasks[lvl];
       PlayerPrefs.Save();
       loading.SetActive(true);
       StartCoroutine(Loading("GamePlayMain"));

@@ -26,8 +26,7 @@ public class TimelineController : MonoBehaviour
 
     public void PlayThisTimeline(PlayableDirector playable)
     {
-        TimelineAsset TimeLine = OverideThisTimeline;
-        playable.Play(TimeLine);
+        playable.Play(OverideThisTimeline);
         // Kept so SkipCutscene seeks the director that started this timeline.
         playableDirector = playable;
         if (SkipButton)
